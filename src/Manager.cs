@@ -20,7 +20,7 @@ public class Manager : NetworkBehaviour {
     void Update () {
 	    if (isServer) {
             foreach (GameObject player in NetworkInfo.players) {
-                if (player.transform.position.z > highestDistance) {
+                if (player != null && player.transform.position.z > highestDistance) {
                     highestDistance = player.transform.position.z;
                     
                     // With 15 segments made (wallCount 16), the next spawns once a player passes z
@@ -33,7 +33,7 @@ public class Manager : NetworkBehaviour {
         }
 	}
     
-    [Command]
+    [ServerCallback]
     public void CmdSpawnNextWalls() {
         GameObject walls = Instantiate(wallPrefabs[UnityEngine.Random.Range(0, wallPrefabs.Count)]);
         walls.transform.position = new Vector3(0, 0, wallCount * 10);

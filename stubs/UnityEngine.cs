@@ -80,7 +80,7 @@ namespace UnityEngine {
 namespace UnityEngine.UI { public class Text : Component { public string text; } }
 
 namespace UnityEngine.Networking {
-    public class CommandAttribute : Attribute { }
+    public class ServerCallbackAttribute : Attribute { }
 
     public class NetworkBehaviour : Component { public bool isLocalPlayer; public bool isServer => true; }
 
