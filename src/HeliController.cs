@@ -33,8 +33,8 @@ public class HeliController : NetworkBehaviour {
             music = GameObject.Find("BGMusic").GetComponent<AudioSource>();
         } else {
             // Remote helicopters keep no active camera, so only the local player's view renders.
-            firstPerson.gameObject.SetActive(false);
-            thirdPerson.gameObject.SetActive(false);
+            firstPerson.SetActive(false);
+            thirdPerson.SetActive(false);
         }
 	}
     
@@ -52,11 +52,11 @@ public class HeliController : NetworkBehaviour {
 
             if (Input.GetButtonDown("Toggle Camera")) {
                 if (firstPerson.activeSelf) {
-                    firstPerson.gameObject.SetActive(false);
-                    thirdPerson.gameObject.SetActive(true);
+                    firstPerson.SetActive(false);
+                    thirdPerson.SetActive(true);
                 } else {
-                    thirdPerson.gameObject.SetActive(false);
-                    firstPerson.gameObject.SetActive(true);
+                    thirdPerson.SetActive(false);
+                    firstPerson.SetActive(true);
                 }
             }
             

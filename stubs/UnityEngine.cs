@@ -40,7 +40,6 @@ namespace UnityEngine {
         public bool activeSelf = true;
         private List<Component> components = new List<Component>();
         public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); scene.Add(this); }
-        public GameObject gameObject => this;
         public void SetActive(bool value) => activeSelf = value;
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T AddComponent<T>() where T : Component, new() { var c = new T { gameObject = this }; components.Add(c); return c; }
