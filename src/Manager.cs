@@ -13,7 +13,7 @@ public class Manager : NetworkBehaviour {
 
     void Start () {
         for (int i = 0; i < 10; i++) {
-            CmdSpawnNextWalls();
+            SpawnNextWalls();
         }
     }
     
@@ -26,7 +26,7 @@ public class Manager : NetworkBehaviour {
                     // With 15 segments made (wallCount 16), the next spawns once a player passes z
                     // = 60.
                     if (highestDistance > (10 * (wallCount - 10))) {
-                        CmdSpawnNextWalls();
+                        SpawnNextWalls();
                     }
                 }
             }
@@ -34,7 +34,7 @@ public class Manager : NetworkBehaviour {
 	}
     
     [ServerCallback]
-    public void CmdSpawnNextWalls() {
+    public void SpawnNextWalls() {
         GameObject walls = Instantiate(wallPrefabs[UnityEngine.Random.Range(0, wallPrefabs.Count)]);
         walls.transform.position = new Vector3(0, 0, wallCount * 10);
         walls.transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));
